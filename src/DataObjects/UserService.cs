@@ -1,0 +1,8 @@
+namespace eyeofdroneService.DataObjects
+{
+    public enum UserService
+    {
+        CodeProject,
+        Facebook
+    }
+}

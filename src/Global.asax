@@ -1,0 +1,1 @@
+<%@ Application Inherits="eyeofdroneService.WebApiApplication" Language="C#" %>
