@@ -50,7 +50,12 @@ namespace eyeofdroneService.Controllers
             }
         
             // Create the container and give it public blob access.
-            var imageUri = new System.Uri(string.Format("https://{0}.blob.core.windows.net", accountName));
+            string blobEndpoint;
+            if (!Services.Settings.TryGetValue("STORAGE_BLOB_ENDPOINT", out blobEndpoint))
+            {
+                blobEndpoint = "https://{0}.blob.core.windows.net";
+            }
+            var imageUri = new System.Uri(string.Format(blobEndpoint, accountName));
 
             var storageClient = new CloudBlobClient(imageUri, new StorageCredentials(accountName, accountKey));
         
