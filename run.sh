@@ -33,6 +33,7 @@ fastcgi-mono-server4 /applications=/:$PWD/src /socket=tcp:127.0.0.1:9000 &
 nginx -c $data/nginx.conf -p $data/ -g 'daemon off;' &
 if [ "$1" != test ]; then
     wait
+    exit
 fi
 curl -s --retry 120 --retry-connrefused --retry-delay 1 -o /dev/null http://127.0.0.1:10000/
 curl -sf --retry 120 --retry-connrefused --retry-delay 1 -o /dev/null http://127.0.0.1:8080/tables/UserProfile
