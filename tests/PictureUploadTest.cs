@@ -1,5 +1,7 @@
 using System.Net;
 using System.Net.Http;
+using Microsoft.WindowsAzure.Storage;
+using Microsoft.WindowsAzure.Storage.Blob;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using static eyeofdroneService.Tests.Service;
@@ -28,6 +30,15 @@ namespace eyeofdroneService.Tests
             plain = Read(Send("GET", "PictureItem/" + plain["Id"]));
             Assert.Equal(JTokenType.Null, plain["sasQueryString"].Type);
             Assert.Equal(JTokenType.Null, plain["imageUri"].Type);
+        }
+
+        [Fact]
+        public void ExistingPrivateContainerIsRefused()
+        {
+            CloudBlobContainer container = CloudStorageAccount.DevelopmentStorageAccount.CreateCloudBlobClient().GetContainerReference("private42");
+            container.CreateIfNotExists();
+            Assert.Equal(HttpStatusCode.BadRequest, Send("POST", "PictureItem", "{'containerName':'Private42'}").StatusCode);
+            Assert.Equal(BlobContainerPublicAccessType.Off, container.GetPermissions().PublicAccess);
         }
     }
 }

@@ -47,9 +47,10 @@ namespace eyeofdroneService.Controllers
             if (!Services.Settings.TryGetValue("STORAGE_ACCOUNT_NAME", out accountName) | !Services.Settings.TryGetValue("STORAGE_ACCOUNT_ACCESS_KEY", out accountKey))
             {
                 Services.Log.Error("Could not retrieve storage account settings.", null, "PostPictureItem");
+                return InternalServerError();
             }
         
-            // Create the container and give it public blob access.
+            // Create the container and give it public blob access; an existing private one is refused.
             string blobEndpoint;
             if (!Services.Settings.TryGetValue("STORAGE_BLOB_ENDPOINT", out blobEndpoint))
             {
@@ -64,7 +65,10 @@ namespace eyeofdroneService.Controllers
                 item.containerName = item.containerName.ToLower();
                 var container = storageClient.GetContainerReference(item.containerName);
 
-                await container.CreateIfNotExistsAsync();
+                if (!await container.CreateIfNotExistsAsync(BlobContainerPublicAccessType.Blob, null, null) && container.GetPermissions().PublicAccess == BlobContainerPublicAccessType.Off)
+                {
+                    return BadRequest("Container " + item.containerName + " is private.");
+                }
 
                 var permissions = new BlobContainerPermissions();
                 permissions.PublicAccess = BlobContainerPublicAccessType.Blob;
