@@ -44,16 +44,16 @@ namespace eyeofdroneService
             }
 			
 			/* User Data */
-            string qwerty12345 = Guid.NewGuid().ToString();
-            string uiop67890 = Guid.NewGuid().ToString();
+            string firstUserId = Guid.NewGuid().ToString();
+            string secondUserId = Guid.NewGuid().ToString();
             List<UserProfile> userItems = new List<UserProfile>
             { 
                 new UserProfile {
-                    Id = qwerty12345, MemberId = "123ASDdsad432", UserName = "JRambo", Email = "first.user@mail.example", Service = UserService.CodeProject
+                    Id = firstUserId, MemberId = "123ASDdsad432", UserName = "JRambo", Email = "first.user@mail.example", Service = UserService.CodeProject
                 },
                 new UserProfile
                 {
-                    Id = uiop67890, MemberId = "432fasdf3r5", UserName = "asmith", Email = "second.user@mail.example", Service = UserService.Facebook
+                    Id = secondUserId, MemberId = "432fasdf3r5", UserName = "asmith", Email = "second.user@mail.example", Service = UserService.Facebook
                 }
             };
             foreach (UserProfile userItem in userItems)
@@ -62,17 +62,17 @@ namespace eyeofdroneService
             }
 			
 			/* SessionItem Data */
-            string asdf332 = Guid.NewGuid().ToString();
-            string dfgk555 = Guid.NewGuid().ToString();
+            string firstSessionId = Guid.NewGuid().ToString();
+            string secondSessionId = Guid.NewGuid().ToString();
             List<SessionItem> sessionItems = new List<SessionItem> 
             {
                 new SessionItem
                 {
-                    Id = asdf332, UserId = qwerty12345, StartTime = DateTime.Now, EndTime = DateTime.Now.AddMinutes(5)
+                    Id = firstSessionId, UserId = firstUserId, StartTime = DateTime.Now, EndTime = DateTime.Now.AddMinutes(5)
                 },
                 new SessionItem
                 {
-                    Id = dfgk555, UserId = uiop67890, StartTime = DateTime.Now.AddMinutes(5), EndTime = DateTime.Now.AddMinutes(8)
+                    Id = secondSessionId, UserId = secondUserId, StartTime = DateTime.Now.AddMinutes(5), EndTime = DateTime.Now.AddMinutes(8)
                 }
             };
             foreach (SessionItem sessionItem in sessionItems)
@@ -85,11 +85,11 @@ namespace eyeofdroneService
             {
                 new LocationItem
                 {
-                    Id = Guid.NewGuid().ToString(), SessionId = asdf332, Latitude = 38.7746470, Longitude = -77.464461, Altitude = 10, Time = DateTime.Now.AddSeconds(5)
+                    Id = Guid.NewGuid().ToString(), SessionId = firstSessionId, Latitude = 38.7746470, Longitude = -77.464461, Altitude = 10, Time = DateTime.Now.AddSeconds(5)
                 },
                 new LocationItem
                 {
-                    Id = Guid.NewGuid().ToString(), SessionId = asdf332, Latitude = 38.7210950, Longitude = -77.640242, Altitude = 10, Time = DateTime.Now.AddSeconds(8)
+                    Id = Guid.NewGuid().ToString(), SessionId = firstSessionId, Latitude = 38.7210950, Longitude = -77.640242, Altitude = 10, Time = DateTime.Now.AddSeconds(8)
                 }
             };
             foreach (LocationItem locationitem in locationitems)
